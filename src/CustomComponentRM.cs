@@ -14,8 +14,25 @@ namespace ZennoRix.Tools
        private Assembly resourceAssembly;
        private Assembly defaultAssembly;
        private Type resourceType;
+       /// <summary>
+       /// Key that CheckMainAssembly looks up to see whether resourceAssembly carries the resources.
+       /// </summary>
+       private const string SourceAssemblyName = "SourceAssemblyName";
        #endregion
        #region Методы
+       /// <summary>
+       /// Reads the resources of resourceType from resourceAssembly, or from defaultAssembly when
+       /// resourceAssembly carries none.
+       /// </summary>
+       public CustomComponentRM(Assembly resourceAssembly, Assembly defaultAssembly, Type resourceType)
+           : base(resourceType)
+       {
+           this.resourceAssembly = resourceAssembly;
+           this.defaultAssembly = defaultAssembly;
+           this.resourceType = resourceType;
+           MainAssembly = resourceAssembly;
+           CheckMainAssembly();
+       }
        /// <summary>
        /// Probes the resource manager with a lookup; if that lookup throws, resources are taken
        /// from defaultAssembly instead of the current main assembly.
