@@ -109,11 +109,12 @@ namespace ZennoRix.Tools
             {
                 IPAddress ip;
                 string s_ip;
-                // Bits 24 to 31 become the first octet, so 0x7F000001 gives 127.0.0.1.
+                // With needReverse bits 24 to 31 become the first octet, so 0x7F000001 gives
+                // 127.0.0.1; without it the lowest byte comes first, as in UIntIPToString.
                 if (needReverse)
                     s_ip = String.Format("{0}.{1}.{2}.{3}", (addr >> 24) & 0xFF, (addr >> 16) & 0xFF, (addr >> 8) & 0xFF, (addr) & 0xFF);
                 else
-                    s_ip = String.Format("{0}.{1}.{2}.{3}", (addr >> 24) & 0xFF, (addr >> 16) & 0xFF, (addr >> 8) & 0xFF, (addr) & 0xFF);
+                    s_ip = String.Format("{0}.{1}.{2}.{3}", (addr) & 0xFF, (addr >> 8) & 0xFF, (addr >> 16) & 0xFF, (addr >> 24) & 0xFF);
                 if (IPAddress.TryParse(s_ip, out ip))
                     return ip;
                 return new IPAddress(0);

@@ -39,9 +39,7 @@ namespace ZennoRix.Tools
         #region Find 从字符串中查找版本号
         public static FlashVer Find(string StrWithVersion)
         {
-            // The pattern needs four dot-separated numbers, but Str2Int reads only three parts, so
-            // the fourth stays in the build text and fails parsing.
-            Regex RE = new Regex(@"\d+[.]\d+[.]\d+[.]\d+", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex RE = new Regex(@"\d+[.]\d+[.]\d+", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             Match MT = RE.Match(StrWithVersion);
             if(MT.Value != null)
                 return new FlashVer(MT.Value);
