@@ -71,7 +71,8 @@ namespace ZennoRix.Tools
                 return;
             }
             try {
-                string basedir = Path.GetTempPath();
+                // A new folder of its own, so only the release's files are there to be started.
+                string basedir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
                 using (ZipFile zip = ZipFile.Read(this.tempfile))
                     zip.ExtractAll(basedir, ExtractExistingFileAction.OverwriteSilently);
                 string[] files = Directory.GetFiles(basedir, "*.exe");

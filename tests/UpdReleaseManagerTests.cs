@@ -9,7 +9,7 @@ namespace ZennoRix.Tools.Tests
         [Fact]
         public void KnownTimeAndPostponedDateNotYetDueAreReturnedWithoutAsking()
         {
-            UpdReleaseManager manager = new UpdReleaseManager(typeof(UpdReleaseManagerTests).Assembly);
+            UpdReleaseManager manager = (UpdReleaseManager)FormsThread.Ui.Invoke(new Func<UpdReleaseManager>(() => new UpdReleaseManager(typeof(UpdReleaseManagerTests).Assembly)));
             Assert.Equal(606224633, manager.UpdReleaseNeeded(DateTime.Now, 606224633));
 
             DateTime now = DateTime.Now;
