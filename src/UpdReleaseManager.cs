@@ -51,8 +51,7 @@ namespace ZennoRix.Tools
             if (remTime == knownTime)
                 return remTime;
 
-            // Before the activation date nothing is asked and the last stored updateDate is
-            // returned.
+            // Before the activation date nothing is asked and remTime is returned unchanged.
             if (a_currDT >= activationDate)
             {
                 if (remTime > 0)
@@ -79,7 +78,7 @@ namespace ZennoRix.Tools
                     return convDTToInt(updateDate.Add(postponePeriod));//перенести обновление на 3 дня
                 }
             }
-            return convDTToInt(updateDate);
+            return remTime;
         }
         private void ShowUpdForm()
         {
