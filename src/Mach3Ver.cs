@@ -33,6 +33,7 @@ namespace ZennoRix.Tools
                 // If the key is absent OpenSubKey returns null and GetValue throws, which lands in
                 // the catch below.
                 FVersion = (string)MyRegKey.GetValue("Version", "");
+                MyRegKey.Close();
             }
             catch (Exception Err) {
                 // Failure returns an error text rather than null, so callers cannot tell it from a
