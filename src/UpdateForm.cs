@@ -21,13 +21,13 @@ namespace ZennoRix.Tools
         string tempfile;
         bool bad_update;
         bool isdl;
-        CustomComponentRM tools;
-        public ResourceManager GetRM { get { return this.tools; } }
+        CustomComponentRM resourceManager;
+        public ResourceManager GetRM { get { return this.resourceManager; } }
 
         public static event EventHandler OnMachCloseRequest;
 
         public UpdateForm(Assembly calling_ass) {
-            this.tools = new CustomComponentRM(calling_ass, typeof(UpdateForm).Assembly, typeof(UpdateForm));
+            this.resourceManager = new CustomComponentRM(calling_ass, typeof(UpdateForm).Assembly, typeof(UpdateForm));
             this.wc = new WebClient();
             this.InitializeComponent();
             this.bad_update = false;
@@ -46,7 +46,7 @@ namespace ZennoRix.Tools
             }
             this.bad_update = true;
             this.wc.CancelAsync();
-            MessageBox.Show(this.tools.GetString("Download_complete"), this.tools.GetString("Download_complete_t"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(this.resourceManager.GetString("Download_complete"), this.resourceManager.GetString("Download_complete_t"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void run_update(object o, EventArgs p) {
@@ -61,7 +61,7 @@ namespace ZennoRix.Tools
             if (p.Error != null) {
                 this.isdl = true;
                 if (!this.bad_update) {
-                    MessageBox.Show(this.tools.GetString("Download_error"), this.tools.GetString("Download_error_t"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this.resourceManager.GetString("Download_error"), this.resourceManager.GetString("Download_error_t"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 this.Close();
                 return;
@@ -84,14 +84,14 @@ namespace ZennoRix.Tools
                     }
                 }
             } catch (Exception exc) {
-                MessageBox.Show(exc.Message, this.tools.GetString("Error_occur_t"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(exc.Message, this.resourceManager.GetString("Error_occur_t"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             this.Close();
         }
 
         void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = this.tools;
+            System.ComponentModel.ComponentResourceManager resources = this.resourceManager;
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.label1 = new System.Windows.Forms.Label();
             this.SuspendLayout();
