@@ -87,10 +87,10 @@ namespace ZennoRix.Tools
         /// <summary>
         /// Seconds since the Unix epoch, rounded down and cast to int.
         /// </summary>
-        private int convDTToInt(DateTime o)
+        private int convDTToInt(DateTime date)
         {
-            DateTime ss = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            return (int)Math.Floor((o - ss).TotalSeconds);
+            DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            return (int)Math.Floor((date - epoch).TotalSeconds);
         }
         #endregion
     }
