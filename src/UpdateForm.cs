@@ -40,8 +40,8 @@ namespace ZennoRix.Tools
             this.url = Properties.Resources.DOWNLOAD_URL;
         }
 
-        private void disable_wc(object o, FormClosingEventArgs p) {
-            if (p.CloseReason != CloseReason.UserClosing || this.isdl) {
+        private void disable_wc(object sender, FormClosingEventArgs e) {
+            if (e.CloseReason != CloseReason.UserClosing || this.isdl) {
                 return;
             }
             this.bad_update = true;
@@ -49,16 +49,16 @@ namespace ZennoRix.Tools
             MessageBox.Show(this.resourceManager.GetString("Download_complete"), this.resourceManager.GetString("Download_complete_t"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        private void run_update(object o, EventArgs p) {
+        private void run_update(object sender, EventArgs e) {
             wc.DownloadFileAsync(new Uri(this.url), this.tempfile);
         }
 
-        private void download_progress(object o, DownloadProgressChangedEventArgs p) {
-            this.progressBar1.Value = p.ProgressPercentage;
+        private void download_progress(object sender, DownloadProgressChangedEventArgs e) {
+            this.progressBar1.Value = e.ProgressPercentage;
         }
 
-        private void download_complete(object o, AsyncCompletedEventArgs p) {
-            if (p.Error != null) {
+        private void download_complete(object sender, AsyncCompletedEventArgs e) {
+            if (e.Error != null) {
                 this.isdl = true;
                 if (!this.bad_update) {
                     MessageBox.Show(this.resourceManager.GetString("Download_error"), this.resourceManager.GetString("Download_error_t"), MessageBoxButtons.OK, MessageBoxIcon.Error);
