@@ -61,17 +61,7 @@ namespace ZennoRix.Tools
         {
             // The lowest byte becomes the first octet, matching the layout IPAddress.Address
             // gives, so 0x0100007F prints as 127.0.0.1.
-            string[] parts = new string[7];
-
-            parts[0] = (ip & 0xFF).ToString();
-            parts[1] = ".";
-            parts[2] = ((ip >> 8) & 0xFF).ToString();
-            parts[3] = ".";
-            parts[4] = ((ip >> 16) & 0xFF).ToString();
-            parts[5] = ".";
-            parts[6] = ((ip >> 24) & 0xFF).ToString();
-
-            return string.Concat(parts);
+            return (ip & 0xFF) + "." + ((ip >> 8) & 0xFF) + "." + ((ip >> 16) & 0xFF) + "." + ((ip >> 24) & 0xFF);
         }
 
         //retrieves InterNetwork (IPv4) ip-address from string
